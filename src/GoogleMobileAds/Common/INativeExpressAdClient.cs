@@ -1,0 +1,70 @@
+using GoogleMobileAds.Api;
+using System;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Defines a client to manage a NativeExpressAdView for the given ad network.
+    /// </summary>
+    internal interface INativeExpressAdClient
+    {
+        /// <summary>
+        /// Called when an ad is done loading.
+        /// </summary>
+        event EventHandler<EventArgs> OnAdLoaded;
+
+        /// <summary>
+        /// Called when an ad fails to load.
+        /// </summary>
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        /// <summary>
+        /// Called when an ad opens an overlay that covers the screen.
+        /// </summary>
+        event EventHandler<EventArgs> OnAdOpening;
+
+        /// <summary>
+        /// Called when the user is about to return to the app after tapping on an ad.
+        /// </summary>
+        event EventHandler<EventArgs> OnAdClosed;
+
+        /// <summary>
+        /// Called when the user has left the app.
+        /// </summary>
+        event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        /// <summary>
+        /// Creates a NativeExpressAdView
+        /// </summary>
+        /// <param name="adUnitId">
+        /// Ad unit identifier.
+        /// </param>
+        /// <param name="adSize">
+        /// Ad size.
+        /// </param>
+        /// <param name="position">
+        /// Position on the screen.
+        /// </param>
+        void CreateNativeExpressAdView(string adUnitId, AdSize adSize, AdPosition position);
+
+        /// <summary>
+        /// Loads an ad into the native express ad view.
+        /// </summary>
+        void LoadAd(AdRequest request);
+
+        /// <summary>
+        /// Shows the ad.
+        /// </summary>
+        void ShowNativeExpressAdView();
+
+        /// <summary>
+        /// Hides the ad.
+        /// </summary>
+        void HideNativeExpressAdView();
+
+        /// <summary>
+        /// Destroys the Native Express Ad view.
+        /// </summary>
+        void DestroyNativeExpressAdView();
+    }
+}
