@@ -49,7 +49,7 @@ public class GoToScene : MonoBehaviour {
 			Destroy(Canvas.transform.GetChild(6).transform.GetChild(1).gameObject);
 		}
 		if(PlayerPrefs.GetInt("Nature") + PlayerPrefs.GetInt("Emotions") +
-			PlayerPrefs.GetInt("Cities") + PlayerPrefs.GetInt("Countries") + PlayerPrefs.GetInt("Science") + PlayerPrefs.GetInt("Techincs") >= 180){
+			PlayerPrefs.GetInt("Cities") + PlayerPrefs.GetInt("Countries") + PlayerPrefs.GetInt("Science") + PlayerPrefs.GetInt("Technics") >= 180){
 			Destroy(Canvas.transform.GetChild(7).transform.GetChild(1).gameObject);
 		}
 	}
@@ -261,7 +261,7 @@ public class GoToScene : MonoBehaviour {
 		if(name_button == "BtnOther"){
 			if(PlayerPrefs.GetInt("Nature") + PlayerPrefs.GetInt("Emotions") +
 				PlayerPrefs.GetInt("Cities") + PlayerPrefs.GetInt("Countries") +
-				PlayerPrefs.GetInt("Science") + PlayerPrefs.GetInt("Techincs") < 180)
+				PlayerPrefs.GetInt("Science") + PlayerPrefs.GetInt("Technics") < 180)
 			{
 				count = "180";
 				ShowDialog = true;
@@ -269,7 +269,7 @@ public class GoToScene : MonoBehaviour {
 			}
 			if(PlayerPrefs.GetInt("Nature") + PlayerPrefs.GetInt("Emotions") +
 			   PlayerPrefs.GetInt("Cities") + PlayerPrefs.GetInt("Countries") +
-			   PlayerPrefs.GetInt("Science") + PlayerPrefs.GetInt("Techincs") >= 180)
+			   PlayerPrefs.GetInt("Science") + PlayerPrefs.GetInt("Technics") >= 180)
 			{
 				StartCoroutine(DoFade());
 			}

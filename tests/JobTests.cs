@@ -144,6 +144,18 @@ public class JobTests
 	}
 
 	[Fact]
+	public void TechnicsCountsTowardsTheLastCategory()
+	{
+		foreach (string key in new[] { "Nature", "Emotions", "Cities", "Countries" })
+			PlayerPrefs.SetInt(key, 40);
+		PlayerPrefs.SetInt("Technics", 20);
+		Example.Click("ButtonPlay");
+		Assert.Empty(Locked());
+		Example.Click("BtnOther");
+		Assert.Equal("LevelsMenu", Host.scene);
+	}
+
+	[Fact]
 	public void ChooseCategoryOpensOrAsksForLevels()
 	{
 		Example.Click("ButtonPlay");
