@@ -131,8 +131,7 @@ public static class Example
 	static GameObject Canvas(string name)
 	{
 		clicks.Clear();
-		GameObject canvas = Add<CanvasGroup>(name, null);
-		return canvas;
+		return Add<CanvasGroup>(name, null);
 	}
 
 	// A button: an Image with a child Text, and the GoToScene that its OnClick calls.
