@@ -20,6 +20,8 @@ public class GoToScene : MonoBehaviour {
 	public GameObject modalPanel;
 	private bool ShowDialog;
 	private string count;
+	// Made once, at the dialog's first draw, and reused by every later OnGUI call.
+	private Texture2D boxBackground, btnBackground;
 	public GameObject Canvas;
 	[SerializeField]
 	private string URLName;
@@ -132,13 +134,17 @@ public class GoToScene : MonoBehaviour {
 	public void ShowDialogHowOpenCategory()
 	{
 		GUIStyle style = new GUIStyle(GUI.skin.box);
-		style.normal.background = MakeTex(2,2,new Color(255f,0f,0f,1f));
+		if(boxBackground == null)
+			boxBackground = MakeTex(2,2,new Color(255f,0f,0f,1f));
+		style.normal.background = boxBackground;
 		GUIStyle btnStyle = new GUIStyle(GUI.skin.button);
 		// Sizes scale with Global.W. At 1080 pixels wide, buttons and body text get 54 and the
 		// title gets 83.
 		btnStyle.fontSize = (int)Math.Round(Global.W / 20.0,0);
 		btnStyle.normal.textColor = Color.white;
-		btnStyle.normal.background = MakeTex(2,2,new Color(0f, 0f, 0f, 0.8f));
+		if(btnBackground == null)
+			btnBackground = MakeTex(2,2,new Color(0f, 0f, 0f, 0.8f));
+		btnStyle.normal.background = btnBackground;
 		btnStyle.alignment = TextAnchor.MiddleCenter;
 		GUIStyle DialogLabel = new GUIStyle();
 		DialogLabel.fontSize = (int)Math.Round(Global.W / 13.0,0);

@@ -150,6 +150,7 @@ namespace UnityEngine
 		public Texture2D(int width, int height)
 		{
 			pixels = new Color[width * height];
+			Host.textures.Add(this);
 		}
 
 		public void SetPixels(Color[] colors)
@@ -318,6 +319,12 @@ namespace UnityEngine
 		{
 			return Load(path) as T;
 		}
+
+		// The textures made and not destroyed.
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			return Host.textures.OfType<T>().ToArray();
+		}
 	}
 
 	public static class Input
@@ -388,6 +395,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<(IEnumerator routine, int frame)> coroutines = new List<(IEnumerator, int)>();
 		internal static readonly HashSet<Object> destroyed = new HashSet<Object>();
+		internal static readonly List<Texture2D> textures = new List<Texture2D>();
 		private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		internal static string pending;
 		internal static int frame;
@@ -442,6 +450,7 @@ namespace UnityEngine
 				gone.transform.SetParent(null);
 				objects.Remove(gone);
 			}
+			textures.RemoveAll(destroyed.Contains);
 			destroyed.Clear();
 			key = KeyCode.None;
 			button = null;

@@ -164,6 +164,9 @@ public class JobTests
 		Assert.NotNull(GameObject.Find("modalPanel"));
 		Assert.Contains("Label \"Доступ закрыт!\"", Host.drawn);
 		Assert.Contains("Label \"Для открытия категории\nпройдите 50 уровней\"", Host.drawn);
+		int textures = Resources.FindObjectsOfTypeAll<Texture2D>().Length;
+		Host.Frame();
+		Assert.Equal(textures, Resources.FindObjectsOfTypeAll<Texture2D>().Length);
 		Example.Click("BtnNature");
 		Assert.Equal("LevelsMenu", Host.scene);
 		Assert.Equal("Природа", Global.GlobalCategory);
