@@ -36,8 +36,8 @@ public class ConfigAd : MonoBehaviour
     }
 
     private void requestNewInterstitial(){
-        AdRequest request31 = new AdRequest.Builder().Build();
-        Global.interAd.LoadAd(request31);
+        AdRequest request = new AdRequest.Builder().Build();
+        Global.interAd.LoadAd(request);
     }
 
     void Update()
