@@ -13,7 +13,7 @@ public class ConfigAd : MonoBehaviour
         // odds.
         Global.BorI = rand.Next(0,2);
         if(Global.BorI == 0){
-        Global.bannerView = new BannerView("ca-app-pub-0000000000000000/0000000000",AdSize.Banner, AdPosition.Bottom);
+        Global.bannerView = new BannerView(Global.banner,AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         Global.bannerView.LoadAd(request);
         // The banner starts hidden after its load request.
