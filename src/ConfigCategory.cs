@@ -26,26 +26,26 @@ public class ConfigCategory : MonoBehaviour
             {
             
 
-            string str = Global.NameCategory + Convert.ToString(i);
+            string levelKey = Global.NameCategory + Convert.ToString(i);
             // A key never saved reads as 0, so only levels stored as 1 turn green.
-            int userLevel = PlayerPrefs.GetInt(str);
+            int userLevel = PlayerPrefs.GetInt(levelKey);
 
             if (userLevel == 1)
             {
                // The button number comes from the key's last one or two characters.
-               string cekStrLen = Convert.ToString(str[str.Length - 1]);
-               string cekStrPrev = Convert.ToString(str[str.Length - 2]);
+               string lastChar = Convert.ToString(levelKey[levelKey.Length - 1]);
+               string prevChar = Convert.ToString(levelKey[levelKey.Length - 2]);
                // If the character before the last is e, r or s, it is taken as part of the
                // category name and only the last digit is used: "s7" gives 7, "12" gives 12.
-               if(cekStrPrev != Convert.ToString("e") && cekStrPrev != Convert.ToString("r") && cekStrPrev != Convert.ToString("s"))
+               if(prevChar != "e" && prevChar != "r" && prevChar != "s")
                {   
-               string Level = cekStrPrev + cekStrLen;
+               string Level = prevChar + lastChar;
                GameObject.Find("BtnLevel" + Level).GetComponent<Image>().color =  Color.green;
                 }
                 else
                 {   
               
-               GameObject.Find("BtnLevel" + cekStrLen).GetComponent<Image>().color =  Color.green;
+               GameObject.Find("BtnLevel" + lastChar).GetComponent<Image>().color =  Color.green;
             
                 }
                
