@@ -55,7 +55,7 @@ public class ConfigCategory : MonoBehaviour
             
             if(Global.W <= 320)
             {
-                // With W of 480 this is 24.
+                // With W of 320 this is 16.
                 GameObject.Find("BtnLevel" + Convert.ToString(i)).GetComponentInChildren<Text>().fontSize = (int)Math.Round(Global.W / 20d, 0);
                 
             }
