@@ -14,10 +14,10 @@ public class ConfigScore : MonoBehaviour
         // Default progress loads only on first launch, when no score has been saved.
         if (!PlayerPrefs.HasKey("Score"))
         {
-            TextAsset bindData = Resources.Load("Text/settings") as TextAsset;
+            TextAsset settings = Resources.Load("Text/settings") as TextAsset;
             // Each line of the settings file must read "key:value"; a line without ':' makes
             // Remove throw, and a non-numeric value makes ToInt32 throw.
-            string[] lines = bindData.text.Split('\n');
+            string[] lines = settings.text.Split('\n');
 
             foreach (var line in lines)
             {
