@@ -284,10 +284,10 @@ public class GoToScene : MonoBehaviour {
 
 	//Если уровень открыт, то тогда можно будет загрузть этот уровень
 	public void ChooseLevel(){
-		string strLevel = Global.NameCategory + NumberLevel;
+		string levelKey = Global.NameCategory + NumberLevel;
 		// The key is the category name plus the level number. A value of 0, including a missing
 		// key, means the level can be loaded.
-		if(PlayerPrefs.GetInt(strLevel) == 0){
+		if(PlayerPrefs.GetInt(levelKey) == 0){
 			if(NumberLevel != String.Empty)
 			{
 				Global.NumberLevel = NumberLevel;
@@ -301,27 +301,27 @@ public class GoToScene : MonoBehaviour {
 	public void ChangeLevel(){
 		// Levels stored as 1 are skipped, so from 5 with 6 and 7 marked it loads 8. At 40, or when
 		// every later level is marked, LevelsMenu loads instead.
-		int strLevel = Convert.ToInt32(Global.NumberLevel);
-		if(strLevel == 40){
+		int level = Convert.ToInt32(Global.NumberLevel);
+		if(level == 40){
 			StartCoroutine(Level40());
 		}
 		else{
-			strLevel = strLevel + 1;
-			for(int i = strLevel; i <= 40; i++){
-				if(PlayerPrefs.GetInt(Global.NameCategory + Convert.ToString(strLevel)) != 1){
+			level = level + 1;
+			for(int i = level; i <= 40; i++){
+				if(PlayerPrefs.GetInt(Global.NameCategory + Convert.ToString(level)) != 1){
 					if(Global.BorI == 0)
 					{
 						Global.bannerView.Hide();
 					}
-					Global.NumberLevel = Convert.ToString(strLevel);
+					Global.NumberLevel = Convert.ToString(level);
 					StartCoroutine(DoFade());
 					break;
 				}
-				if(strLevel == 40){
+				if(level == 40){
 					StartCoroutine(Level40());
 				}
 				else{
-					strLevel = strLevel + 1;
+					level = level + 1;
 				}
 			}
 		}
