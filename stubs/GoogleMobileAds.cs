@@ -1,4 +1,4 @@
-// Stand-in for the ad plugin's classes that the first commit lacks: there is no ad network here.
+// Stand-in for the ad plugin's classes that src/GoogleMobileAds does not hold: there is no ad network here.
 // Each ad only logs, through the engine's log, what it was asked to do.
 using System;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// One test a job of shared/JOBS.md, through the example's scenes and clicks, then the rules they rest on.
+// One test for each thing a player does, through the example's scenes and clicks, then the rules they rest on.
 // The engine's state is static: the tests of this one class run one at a time, each from empty PlayerPrefs.
 using System.Collections.Generic;
 using System.Linq;
